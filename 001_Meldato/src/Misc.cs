@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+
+namespace Meldato
+{
+    class Misc
+    {
+        /// <summary>
+        /// Empty, malformed or out-of-range text, such as "3000000000", yields 0; other exceptions
+        /// still propagate.
+        /// </summary>
+        public static int ToInt32Safe(string s)
+        {
+            try
+            {
+                // Convert parses with the current culture, so "1,5" or a date string can read
+                // differently per machine. A null string gives 0 without throwing.
+                return Convert.ToInt32(s);
+            }
+            catch (FormatException) {}
+            catch (OverflowException) {}
+
+            return 0;
+        }
+
+        public static int ToInt32Safe(System.Xml.XmlAttribute attr)
+        {
+            if (attr == null) return 0;
+            
+            try
+            {
+                return Convert.ToInt32(attr.Value);
+            }
+            catch (FormatException) {}
+            catch (OverflowException) {}
+
+            return 0;
+        }
+
+        public static double ToDoubleSafe(string s)
+        {
+            try
+            {
+                return Convert.ToDouble(s);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return 0.0;
+        }
+
+        public static double ToDoubleSafe(System.Xml.XmlAttribute attr)
+        {
+            if (attr == null) return 0.0;
+
+            try
+            {
+                return Convert.ToDouble(attr.Value);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return 0.0;
+        }
+
+        public static DateTime ToDateTimeSafe(string s)
+        {
+            try
+            {
+                return Convert.ToDateTime(s);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return DateTime.MinValue;
+        }
+
+        public static DateTime ToDateTimeSafe(System.Xml.XmlAttribute attr)
+        {
+            // new DateTime() equals DateTime.MinValue, so a missing attribute and a malformed
+            // value give the same result.
+            if (attr == null) return new DateTime();
+
+            try
+            {
+                return Convert.ToDateTime(attr.Value);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return DateTime.MinValue;
+        }
+
+        public static string ToStringSafe(System.Xml.XmlAttribute attr)
+        {
+            if (attr == null) return "";
+
+            return attr.Value;
+        }
+
+        public static void CopyStream(Stream source, Stream target)
+        {
+            byte[] buffer = new byte[4096];
+            int bytesRead = 0;
+            // Read may return fewer bytes than asked; only 0 marks the end, so just bytesRead
+            // bytes are written each pass. Copying starts at each stream's current position, and
+            // neither stream is rewound, flushed or closed here.
+            while ((bytesRead = source.Read(buffer, 0, 4096)) > 0)
+            {
+                target.Write(buffer, 0, bytesRead);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Meldato.Grid;
+
+namespace AlneNor
+{
+    class ORG_CONT_F_Table_Style : Table_2_Form_Style
+    {
+        public override MeldatoGridColumn[] GetColumnsDesription()
+        {
+			var result = new[] {
+				
+				new MeldatoGridColumn ("SUM_DOG", 600, MeldatoGridColumn.MeldatoGridColumnType.MEMOEDIT),
+				
+				GetIDColumn ()
+				};
+			return result;
+        }
+    }
+}

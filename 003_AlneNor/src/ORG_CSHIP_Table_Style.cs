@@ -1,0 +1,27 @@
+using Meldato.Grid;
+
+namespace AlneNor
+{
+    class ORG_CSHIP_Table_Style : Table_2_Form_Style
+    {
+        /// <summary>
+        /// GetIDColumn stays last in the array.
+        /// </summary>
+        public override MeldatoGridColumn[] GetColumnsDesription()
+        {
+            MeldatoGridColumn[] colums = {
+                                        new MeldatoGridColumn("RUS_NAME", 300),
+                                        new MeldatoGridColumn("RUS_CITY", 200),
+                                        new MeldatoGridColumn("RUS_NUM", 200),
+                                        new MeldatoGridColumn("RUS_LEI", 200),
+                                        new MeldatoGridColumn("VLA_CP", 200, MeldatoGridColumn.MeldatoGridColumnType.Numeric),
+                                        new MeldatoGridColumn("OPYS", 200),
+                                        GetIDColumn()
+                                    };
+            // Index 3 is RUS_LEI, not the numeric VLA_CP column, so reordering the array moves
+            // this precision to another column.
+            colums[3].NumericPrecision = 10;
+            return colums;
+        }
+    }
+}
