@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Meldato
 {
-    class Misc
+    public class Misc
     {
         /// <summary>
         /// Empty, malformed or out-of-range text, such as "3000000000", yields 0; other exceptions
@@ -96,6 +99,62 @@ namespace Meldato
             if (attr == null) return "";
 
             return attr.Value;
+        }
+
+        public static long ToLongSafe(string s)
+        {
+            try
+            {
+                return Convert.ToInt64(s);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return 0;
+        }
+
+        public static uint ToUInt32Safe(string s)
+        {
+            try
+            {
+                return Convert.ToUInt32(s);
+            }
+            catch (FormatException) { }
+            catch (OverflowException) { }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Hex MD5 of the text's UTF-8 bytes, in lower case.
+        /// </summary>
+        public static string GetMD5(string s)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(s ?? ""));
+                StringBuilder sb = new StringBuilder();
+                foreach (byte b in hash)
+                    sb.Append(b.ToString("x2"));
+                return sb.ToString();
+            }
+        }
+
+        public static bool IsValidEmail(string s)
+        {
+            if (s == null) return false;
+
+            return Regex.IsMatch(s, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
+        /// <summary>
+        /// Each line break (CR LF, LF or CR) becomes an RTF paragraph mark.
+        /// </summary>
+        public static string RtfReplaceEnterToPar(string s)
+        {
+            if (s == null) return "";
+
+            return s.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\\par ");
         }
 
         public static void CopyStream(Stream source, Stream target)

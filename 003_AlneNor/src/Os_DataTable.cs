@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using System.Linq;
+using Meldato;
 
 namespace AlneNor
 {
