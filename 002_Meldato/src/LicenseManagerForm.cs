@@ -395,13 +395,13 @@ namespace Meldato
             columns[11].Visible = false;
             columns[12].Visible = false;
 
-            columns[2].Type = MeldatoGridColumn.MeldatoGridColumnType.Date;
-            columns[4].Type = MeldatoGridColumn.MeldatoGridColumnType.Date;
-            columns[5].Type = MeldatoGridColumn.MeldatoGridColumnType.Date;
+            columns[2].Type = MeldatoGridColumn.MeldatoGridColumnType.egcDate;
+            columns[4].Type = MeldatoGridColumn.MeldatoGridColumnType.egcDate;
+            columns[5].Type = MeldatoGridColumn.MeldatoGridColumnType.egcDate;
 
             // The Boolean column reads the "true"/"false" strings produced when the grid is
             // refreshed.
-            columns[6].Type = MeldatoGridColumn.MeldatoGridColumnType.Boolean;
+            columns[6].Type = MeldatoGridColumn.MeldatoGridColumnType.egcBool;
 
             // The columns are set up before the first load.
             egcLicenses.Initialize(columns,true);

@@ -434,7 +434,7 @@ namespace Meldato
 			LicenseStageCustomerEditForm_Load(this, new EventArgs());
 			ClearData();
 			c_subscribe.Checked = true;
-			if (m_laform.m_selectedtype == LicenseItemTypes.Demo) {
+			if (m_laform.m_selectedtype == LicenseAddForm.CustomerType.ctNew) {
 				c_reg_at_eid.Checked = false;
 				// The handler is invoked by hand because setting Checked to a value it already
 				// holds does not raise CheckedChanged, and the login fields must still be cleared

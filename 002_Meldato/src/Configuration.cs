@@ -1,7 +1,7 @@
 using System.Configuration;
 using System.Reflection;
 
-namespace AlneNor
+namespace Meldato
 {
     class Configuration
     {
