@@ -138,7 +138,7 @@ namespace AlneNor
             ((OsoblFormBase)Page_ORG_CONT.Controls[0]).LoadData();
             ((OsoblFormBase)Page_ORG_FILIA.Controls[0]).Data = m_data["ORG_FILIA"];
             ((OsoblFormBase)Page_ORG_FILIA.Controls[0]).LoadData();
-            ((ORG_CSHIP_Form)Page_ORG_CSHIP.Controls[0]).LoadData(m_data);
+            ((ORG_ZASN_Form)Page_ORG_ZASN.Controls[0]).LoadData(m_data);
             ((OsoblFormBase)Page_CORP_REGISTR.Controls[0]).Data = m_data["CORP_REGISTR"];
             ((OsoblFormBase)Page_CORP_REGISTR.Controls[0]).LoadData();
             ((OsoblFormBase)Page_CORP_CP.Controls[0]).Data = m_data["CORP_CP"];

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Meldato;
 using Meldato.Grid;
 
 namespace AlneNor
