@@ -16,8 +16,8 @@ namespace AlneNor
                                 new MeldatoGridColumn("RUS_NUM", 150),
                                 new MeldatoGridColumn("RUS_LEI", 100),													
                                 new MeldatoGridColumn("VD_CP", 200), 
-                                new MeldatoGridColumn("VLA_CP",150, MeldatoGridColumn.MeldatoGridColumnType.type_long_integer),
-                                new MeldatoGridColumn("DAT_STOP", 100, MeldatoGridColumn.MeldatoGridColumnType.type_date),
+                                new MeldatoGridColumn("VLA_CP",150, MeldatoGridColumn.MeldatoGridColumnType.egcInt),
+                                new MeldatoGridColumn("DAT_STOP", 100, MeldatoGridColumn.MeldatoGridColumnType.egcDate),
                                 new MeldatoGridColumn("P_STOP", 200),
 								Table_2_Form_Style.GetIDColumn()};
 

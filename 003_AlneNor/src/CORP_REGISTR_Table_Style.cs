@@ -18,8 +18,8 @@ namespace AlneNor
                 new MeldatoGridColumn("RUS_CITY", 200),
                 new MeldatoGridColumn("RUS_NUM", 200),
                 new MeldatoGridColumn("RUS_LEI", 150),
-                new MeldatoGridColumn("ST_CAP", 200, MeldatoGridColumn.MeldatoGridColumnType.NumericType),
-                new MeldatoGridColumn("VLA_CAP", 200, MeldatoGridColumn.MeldatoGridColumnType.NumericType),
+                new MeldatoGridColumn("ST_CAP", 200, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
+                new MeldatoGridColumn("VLA_CAP", 200, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
                 GetIDColumn()
             };
             // Indexes 4 and 5 are the ST_CAP and VLA_CAP numeric columns; reordering the array

@@ -8,7 +8,7 @@ namespace AlneNor
         {
 			var result = new[] {
 				
-				new MeldatoGridColumn ("SUM_DOG", 600, MeldatoGridColumn.MeldatoGridColumnType.MEMOEDIT),
+				new MeldatoGridColumn ("SUM_DOG", 600, MeldatoGridColumn.MeldatoGridColumnType.egcText),
 				
 				GetIDColumn ()
 				};

@@ -12,7 +12,7 @@ namespace AlneNor {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Panel panelCSHIP;
         private System.Windows.Forms.Panel panelCSHIP_UR;
-        private System.Windows.Forms.Label label5;
+        protected System.Windows.Forms.Label label5;
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
@@ -79,6 +79,10 @@ namespace AlneNor {
         Table_2_Form m_cship_form = null;
         Table_2d_Form m_cship_ur_form = null;
 
+        // The owner table and its lower table in EmRUS; ORG_ZASN_Form names its own.
+        protected string m_stable = "ORG_CSHIP";
+        protected string m_stable_ur = "ORG_CSHIP_UR";
+
         public ORG_CSHIP_Form(){
             InitializeComponent();
         }
@@ -102,13 +106,13 @@ namespace AlneNor {
         /// </summary>
         internal void LoadData(EmRUS emr) {
             if (m_cship_form != null) {
-                m_cship_form.Data = emr["ORG_CSHIP"];
+                m_cship_form.Data = emr[m_stable];
                 // The upper table is loaded first so that its selected row is current when the
                 // lower filter is taken from it.
                 m_cship_form.LoadData();
             }
             if (m_cship_ur_form != null) {
-                m_cship_ur_form.Data = emr["ORG_CSHIP_UR"];
+                m_cship_ur_form.Data = emr[m_stable_ur];
                 if (m_cship_form.Data.Count > 0 && m_cship_form.DataSelectedIndex != -1) {
                     m_cship_ur_form.FilterValue = m_cship_form.Data[m_cship_form.DataSelectedIndex]["RUS_ZASN"].AsString;
                 }
@@ -117,7 +121,7 @@ namespace AlneNor {
         }
 
         public void Initialize(EmRUS emr, EventHandler eh) {
-            m_cship_form = new Table_2_Form(new ORG_CSHIP_edit_Form(), new ORG_CSHIP_Table_Style());
+            m_cship_form = CreateTableForm();
             // TopLevel must be false before Parent is set; WinForms will not put a top-level form
             // inside another control.
             m_cship_form.TopLevel = false;
@@ -125,21 +129,29 @@ namespace AlneNor {
             m_cship_form.DataChanged += eh;
             m_cship_form.RowSelectionChanged += new EventHandler(MeldatoORG_CSHIP_SelectionChanged);
             m_cship_form.BeforeDelete += new EventHandler(MeldatoORG_CSHIP_BeforeDelete);
-            m_cship_form.Data = emr["ORG_CSHIP"];
+            m_cship_form.Data = emr[m_stable];
             m_cship_form.Width = this.panelCSHIP.Width;
             m_cship_form.Height = this.panelCSHIP.Height;
             m_cship_form.Refresh();
             m_cship_form.Show();
 
-            m_cship_ur_form = new Table_2d_Form("RUS_ZASN",new ORG_CSHIP_UR_edit_Form(""), new ORG_CSHIP_UR_Table_Style());
+            m_cship_ur_form = CreateTableURForm();
             m_cship_ur_form.TopLevel = false;
             m_cship_ur_form.Parent = panelCSHIP_UR;
             m_cship_ur_form.DataChanged += eh;
-            m_cship_ur_form.Data = emr["ORG_CSHIP_UR"];
+            m_cship_ur_form.Data = emr[m_stable_ur];
             m_cship_ur_form.Width = this.panelCSHIP_UR.Width;
             m_cship_ur_form.Height = this.panelCSHIP_UR.Height;
             m_cship_ur_form.Refresh();
             m_cship_ur_form.Show();
+        }
+
+        protected virtual Table_2_Form CreateTableForm() {
+            return new Table_2_Form(new ORG_CSHIP_edit_Form(), new ORG_CSHIP_Table_Style());
+        }
+
+        protected virtual Table_2d_Form CreateTableURForm() {
+            return new Table_2d_Form("RUS_ZASN",new ORG_CSHIP_UR_edit_Form(""), new ORG_CSHIP_UR_Table_Style());
         }
 
         /// <summary>

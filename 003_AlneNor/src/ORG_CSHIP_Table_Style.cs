@@ -14,13 +14,13 @@ namespace AlneNor
                                         new MeldatoGridColumn("RUS_CITY", 200),
                                         new MeldatoGridColumn("RUS_NUM", 200),
                                         new MeldatoGridColumn("RUS_LEI", 200),
-                                        new MeldatoGridColumn("VLA_CP", 200, MeldatoGridColumn.MeldatoGridColumnType.Numeric),
+                                        new MeldatoGridColumn("VLA_CP", 200, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
                                         new MeldatoGridColumn("OPYS", 200),
                                         GetIDColumn()
                                     };
-            // Index 3 is RUS_LEI, not the numeric VLA_CP column, so reordering the array moves
-            // this precision to another column.
-            colums[3].NumericPrecision = 10;
+            // Index 4 is the numeric VLA_CP column, so reordering the array moves this precision
+            // to another column.
+            colums[4].NumericPrecision = 10;
             return colums;
         }
     }

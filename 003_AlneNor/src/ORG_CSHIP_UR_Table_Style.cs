@@ -10,7 +10,7 @@ namespace AlneNor
 				new MeldatoGridColumn ("FND_NAME", 400),
 				new MeldatoGridColumn ("FND_ADDR", 300),
 				new MeldatoGridColumn ("FND_EDRPOU", 300),
-				new MeldatoGridColumn ("FND_CH", 150, MeldatoGridColumn.MeldatoGridColumnType.NUMBER),
+				new MeldatoGridColumn ("FND_CH", 150, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
 				GetIDColumn ()
 				};
 			// Index 3 is FND_CH, the share size column, kept at ten decimals.

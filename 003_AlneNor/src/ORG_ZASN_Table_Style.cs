@@ -11,7 +11,7 @@ namespace AlneNor
                 new MeldatoGridColumn("RUS_CITY", 300),
 				new MeldatoGridColumn("RUS_NUM", 200),
 				new MeldatoGridColumn("RUS_LEI", 150),
-				new MeldatoGridColumn("ST_CAP", 150, MeldatoGridColumn.MeldatoGridColumnType.NUMBER),
+				new MeldatoGridColumn("ST_CAP", 150, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
 				new MeldatoGridColumn("RUS_DIYA", 200),
 				GetIDColumn (),
 				};

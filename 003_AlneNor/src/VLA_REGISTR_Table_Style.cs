@@ -13,7 +13,7 @@ namespace AlneNor
 				new MeldatoGridColumn("RUS_CITY_T", 200),
 				new MeldatoGridColumn("RUS_POSP", 100),
 				new MeldatoGridColumn("RISH_POSP", 300),
-				new MeldatoGridColumn("R_VIN", 150, MeldatoGridColumn.MeldatoGridColumnType.NUMBER),
+				new MeldatoGridColumn("R_VIN", 150, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
 				new MeldatoGridColumn("OSN_FUNC", 200),
 				GetIDColumn (),
 };

@@ -10,7 +10,7 @@ namespace AlneNor
 				new MeldatoGridColumn ("RUS_NAME", 300),
 				new MeldatoGridColumn ("RUS_CITIZEN", 100),
 				new MeldatoGridColumn ("RUS_CITY", 200),
-				new MeldatoGridColumn ("VLA_CP", 200, MeldatoGridColumn.MeldatoGridColumnType.NUMBER),
+				new MeldatoGridColumn ("VLA_CP", 200, MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
 				new MeldatoGridColumn ("OPYS", 200),
 				GetIDColumn (),
 			};
