@@ -6,6 +6,10 @@ using Meldato;
 using Meldato.Grid;
 using Xunit;
 
+// WinForms and the GDI+ text layout under Mono are not safe across threads: test classes run one
+// at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlneNor.Tests
 {
     public class MeldatoGridTests
