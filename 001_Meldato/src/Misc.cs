@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -155,6 +156,23 @@ namespace Meldato
             if (s == null) return "";
 
             return s.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\\par ");
+        }
+
+        /// <summary>
+        /// Opens a file or a web address the way the shell does. Mono's shell execute on Linux
+        /// does not hand them on to the desktop, so there xdg-open is asked to open them, with the
+        /// Windows separators of a path turned into '/'.
+        /// </summary>
+        public static void ShellExecute(ProcessStartInfo info)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                Process.Start(info);
+                return;
+            }
+            ProcessStartInfo xdg = new ProcessStartInfo("xdg-open", "\"" + info.FileName.Replace('\\', '/') + "\"");
+            xdg.UseShellExecute = false;
+            Process.Start(xdg);
         }
 
         public static void CopyStream(Stream source, Stream target)

@@ -325,7 +325,7 @@ namespace Meldato
             objPsi.UseShellExecute = true;
             objPsi.Verb = "open";
             objPsi.WindowStyle = ProcessWindowStyle.Normal;
-            Process.Start(objPsi);
+            Misc.ShellExecute(objPsi);
         }
 
         private void LicenseManagerForm_Load(object sender, EventArgs e)

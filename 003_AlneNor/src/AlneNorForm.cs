@@ -539,7 +539,7 @@ namespace AlneNor
             info.UseShellExecute = true;
             info.Verb = "open";
             info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
-            System.Diagnostics.Process.Start(info);
+            Misc.ShellExecute(info);
 
         }
 
