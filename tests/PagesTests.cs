@@ -212,6 +212,25 @@ namespace AlneNor.Tests
         }
 
         [Fact]
+        public void MovesInTheLowerTablePassOverTheRowsOfOtherOwners()
+        {
+            Table_2_Form owners = Page("Page_ORG_CSHIP", "panelCSHIP");
+            Table_2_Form founders = Page("Page_ORG_CSHIP", "panelCSHIP_UR");
+            ClickAndAnswer(owners, "btnAdd", true, "RUS_NAME", "Власник 1");
+            ClickAndAnswer(founders, "btnAdd", true, "FND_NAME", "Засновник 1");
+            ClickAndAnswer(owners, "btnAdd", true, "RUS_NAME", "Власник 2");
+            ClickAndAnswer(founders, "btnAdd", true, "FND_NAME", "Засновник 2");
+            Select(owners, 0);
+            ClickAndAnswer(founders, "btnAdd", true, "FND_NAME", "Засновник 3");
+
+            Click(founders, "btnUp");
+            Assert.Equal(new[] { "Засновник 3", "Засновник 1" }, Column(founders, "FND_NAME"));
+            Click(founders, "btnDown");
+            Assert.Equal(new[] { "Засновник 1", "Засновник 3" }, Column(founders, "FND_NAME"));
+            Assert.Equal("Засновник 3", founders.Data[founders.DataSelectedIndex]["FND_NAME"].AsString);
+        }
+
+        [Fact]
         public void DeletingAnOwnerTakesItsLinkedRowsWithIt()
         {
             Table_2_Form owners = Page("Page_ORG_ZASN", "panelCSHIP");

@@ -264,16 +264,24 @@ namespace AlneNor
             RowChanged(Data.RowCopy(idx));
         }
 
+        /// <summary>
+        /// Moves row idx one place up or down; its new index, or -1 when it can't move.
+        /// </summary>
+        protected virtual int MoveRow(int idx, bool up)
+        {
+            return up ? Data.RowMoveUp(idx) : Data.RowMoveDown(idx);
+        }
+
         private void btnUp_Click(object sender, EventArgs e)
         {
-            int idx = Data.RowMoveUp(DataSelectedIndex);
+            int idx = MoveRow(DataSelectedIndex, true);
             if (idx != -1)
                 RowChanged(idx);
         }
 
         private void btnDown_Click(object sender, EventArgs e)
         {
-            int idx = Data.RowMoveDown(DataSelectedIndex);
+            int idx = MoveRow(DataSelectedIndex, false);
             if (idx != -1)
                 RowChanged(idx);
         }

@@ -28,6 +28,23 @@ namespace AlneNor
             return Data.GetTableViewData(m_sfilterfield, m_sfiltervalue);
         }
 
+        /// <summary>
+        /// The rows of other owners, not shown here, are passed over, so the row changes places
+        /// with the next row shown.
+        /// </summary>
+        protected override int MoveRow(int idx, bool up)
+        {
+            int moved = -1;
+            for (int next = base.MoveRow(idx, up); next != -1; next = base.MoveRow(idx, up))
+            {
+                moved = idx = next;
+                // The row it changed places with now stands on its other side.
+                if (m_sfiltervalue == "" || (string)Data[up ? idx + 1 : idx - 1][m_sfilterfield] == m_sfiltervalue)
+                    break;
+            }
+            return moved;
+        }
+
         protected override int AddDataRow()
         {
             int idx = base.AddDataRow();
