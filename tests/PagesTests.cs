@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Meldato.Grid;
 using Xunit;
@@ -59,31 +60,79 @@ namespace AlneNor.Tests
         }
 
         /// <summary>
-        /// Presses the button that opens the row edit dialog, and answers the dialog once it shows.
+        /// Presses the button that opens the row edit dialog, and answers the dialog each time it
+        /// shows with the next step; the message boxes shown meanwhile are closed and their texts
+        /// returned.
         /// </summary>
-        static void ClickAndAnswer(Table_2_Form page, string button, bool ok, params string[] fieldvalues)
+        static List<string> ClickAndAnswer(Table_2_Form page, string button, params Action<RowEditFormBase>[] steps)
         {
+            List<string> shown = new List<string>();
+            int step = 0;
+            bool busy = false;
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += (s, e) =>
             {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                    {
+                        shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                        return;
+                    }
                 RowEditFormBase dlg = Application.OpenForms.OfType<RowEditFormBase>().FirstOrDefault(f => f.Visible);
-                if (dlg == null)
+                if (busy || dlg == null || step == steps.Length)
                     return;
-                t.Stop();
-                for (int i = 0; i < fieldvalues.Length; i += 2)
-                {
-                    Control c = dlg.Controls.Find(fieldvalues[i], true)[0];
-                    if (c is DateTimePicker)
-                        ((DateTimePicker)c).Value = DateTime.ParseExact(fieldvalues[i + 1], "dd.MM.yyyy", null);
-                    else
-                        c.Text = fieldvalues[i + 1];
-                }
-                ((Button)dlg.Controls.Find(ok ? "OKBtn" : "CancelBtn", true)[0]).PerformClick();
+                // The step runs after the tick: Mono fires no tick while its own tick runs, and
+                // the step may show a message box.
+                busy = true;
+                Action<RowEditFormBase> next = steps[step++];
+                dlg.BeginInvoke((Action)(() => { next(dlg); busy = false; }));
             };
             t.Start();
             Click(page, button);
+            t.Stop();
             t.Dispose();
+            return shown;
+        }
+
+        /// <summary>
+        /// Answers the dialog once: with OK, every field left empty is filled with 1, as a user
+        /// fills the fields the report asks for, then the named fields are typed.
+        /// </summary>
+        static void ClickAndAnswer(Table_2_Form page, string button, bool ok, params string[] fieldvalues)
+        {
+            List<string> shown = ClickAndAnswer(page, button, dlg =>
+            {
+                if (ok)
+                    foreach (TextBox tb in Controls(dlg).OfType<TextBox>().Where(c => c.Text == ""))
+                        tb.Text = "1";
+                Fill(dlg, fieldvalues);
+                Press(dlg, ok ? "OKBtn" : "CancelBtn");
+            });
+            Assert.Empty(shown);
+        }
+
+        static IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+
+        static void Fill(RowEditFormBase dlg, params string[] fieldvalues)
+        {
+            for (int i = 0; i < fieldvalues.Length; i += 2)
+            {
+                Control c = dlg.Controls.Find(fieldvalues[i], true)[0];
+                if (c is DateTimePicker)
+                    ((DateTimePicker)c).Value = DateTime.ParseExact(fieldvalues[i + 1], "dd.MM.yyyy", null);
+                else
+                    c.Text = fieldvalues[i + 1];
+            }
+        }
+
+        static void Press(RowEditFormBase dlg, string button)
+        {
+            ((Button)dlg.Controls.Find(button, true)[0]).PerformClick();
         }
 
         [Theory]
@@ -170,6 +219,39 @@ namespace AlneNor.Tests
             Assert.Equal("Другий", page.Data[1]["RUS_NAME"].AsString);
             Assert.Equal("Директор", page.Data[1]["RUS_POSP"].AsString);
             Assert.Equal(new[] { "100", "250,75" }, Column(page, "R_VIN"));
+        }
+
+        [Fact]
+        public void OkRefusesARowThatBreaksItsFieldsRulesAndCancelThenLeavesTheRowAsItWas()
+        {
+            Table_2_Form page = Page("Page_VLA_CSHIP");
+            string longname = new string('Я', 256);
+            string kept = null;
+
+            List<string> shown = ClickAndAnswer(page, "btnAdd",
+                dlg => { Fill(dlg, "RUS_NAME", longname); Press(dlg, "OKBtn"); },
+                dlg =>
+                {
+                    kept = dlg.Controls.Find("RUS_NAME", true)[0].Text;
+                    Fill(dlg, "RUS_NAME", "Іваненко", "RUS_CITIZEN", "Громадянство", "RUS_CITY", "Місто", "VLA_CP", "5");
+                    Press(dlg, "OKBtn");
+                });
+
+            Assert.Equal(new[] { string.Join("\n",
+                string.Format(AlneNorRes.str_err_string_field_length, "Прізвище, ім'я, по батькові фізичної особи", 256, 255),
+                string.Format(AlneNorRes.str_err_string_empty_field, "Громадянство"),
+                string.Format(AlneNorRes.str_err_string_empty_field, "Місце проживання"),
+                string.Format(AlneNorRes.str_err_string_empty_field, "Розмір частки в статутному капіталі емітента, %")) }, shown);
+            Assert.Equal(longname, kept);
+            Assert.Equal(new[] { "Іваненко" }, Column(page, "RUS_NAME"));
+
+            shown = ClickAndAnswer(page, "btnEdit",
+                dlg => { Fill(dlg, "RUS_NAME", "", "VLA_CP", "7"); Press(dlg, "OKBtn"); },
+                dlg => Press(dlg, "CancelBtn"));
+
+            Assert.Single(shown);
+            Assert.Equal("Іваненко", page.Data[0]["RUS_NAME"].AsString);
+            Assert.Equal(5, page.Data[0]["VLA_CP"].AsDouble);
         }
 
         [Fact]

@@ -44,6 +44,23 @@ namespace AlneNor
         }
 
         /// <summary>
+        /// Checks the row as typed in the dialog against the rules of its fields. The typed values
+        /// are saved into a copy of the row, so a refused row stays as it was before the dialog.
+        /// </summary>
+        internal override bool ValidateData(int row)
+        {
+            CDataRow saved = Data[row];
+            Data[row] = saved.Clone();
+            SaveData(row);
+            Errors errs = new Errors();
+            bool valid = Data[row].Validate(ref errs, "");
+            Data[row] = saved;
+            if (!valid)
+                MessageBox.Show(errs.ToMessageBoxString(), AlneNorRes.str_message_box_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return valid;
+        }
+
+        /// <summary>
         /// Mono raises no CloseUp, so a date picked in a blank picker is shown from here; the
         /// blank value, MinDate, stays blank.
         /// </summary>
