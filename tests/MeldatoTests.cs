@@ -16,7 +16,8 @@ namespace AlneNor.Tests
     {
         static Dictionary<string, string> Row(string id, string name, string valid)
         {
-            return new Dictionary<string, string> { { "lic_id", id }, { "c_name", name }, { "lic_valid", valid } };
+            return new Dictionary<string, string> { { "lic_id", id }, { "c_name", name }, { "lic_valid", valid },
+                { "o_date", "2026-12-13 14:50:19" }, { "share", id == "9" ? "1000000,5" : "не число" } };
         }
 
         [Fact]
@@ -30,7 +31,9 @@ namespace AlneNor.Tests
                     new MeldatoGridColumn("c_name", "Назва", 200),
                     new MeldatoGridColumn("o_date", MeldatoGridColumn.MeldatoGridColumnType.egcDate),
                     new MeldatoGridColumn("lic_valid", MeldatoGridColumn.MeldatoGridColumnType.egcBool),
-                    new MeldatoGridColumn("lic_id", MeldatoGridColumn.MeldatoGridColumnType.egcInt)
+                    new MeldatoGridColumn("lic_id", MeldatoGridColumn.MeldatoGridColumnType.egcInt),
+                    new MeldatoGridColumn("share", MeldatoGridColumn.MeldatoGridColumnType.egcDouble),
+                    new MeldatoGridColumn("empty", MeldatoGridColumn.MeldatoGridColumnType.egcDate)
                 };
                 cols[3].KeyColumn = true;
                 cols[3].Visible = false;
@@ -43,10 +46,17 @@ namespace AlneNor.Tests
                 Assert.Equal("9", grid.RowKeySelected);
                 DataGridViewRow sel = grid.Grid.SelectedRows[0];
                 Assert.Equal("Бета", sel.Cells["c_name"].Value);
-                // The Boolean column keeps the strings it was given, and a column that the rows
-                // do not hold stays empty.
+                // The cells keep the strings they were given and show them by the column's type;
+                // text that does not read as that type, and a column that the rows do not hold,
+                // show as they are.
                 Assert.Equal("false", sel.Cells["lic_valid"].Value);
-                Assert.Equal("", sel.Cells["o_date"].Value);
+                Assert.Equal(false, sel.Cells["lic_valid"].FormattedValue);
+                Assert.Equal(true, grid.Grid.Rows[0].Cells["lic_valid"].FormattedValue);
+                Assert.Equal("2026-12-13 14:50:19", sel.Cells["o_date"].Value);
+                Assert.Equal("13.12.2026", sel.Cells["o_date"].FormattedValue);
+                Assert.Equal("1\u00a0000\u00a0000,5", sel.Cells["share"].FormattedValue);
+                Assert.Equal("не число", grid.Grid.Rows[0].Cells["share"].FormattedValue);
+                Assert.Equal("", sel.Cells["empty"].FormattedValue);
 
                 // A reload keeps the selected key; an unknown key clears the selection.
                 grid.LoadData(new List<Dictionary<string, string>> { Row("9", "Бета", "true"), Row("7", "Альфа", "true") });

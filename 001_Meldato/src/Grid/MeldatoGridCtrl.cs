@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace Meldato.Grid
 {
   /// <summary>
   /// A read-only grid of whole rows, described by MeldatoGridColumn objects. The cells keep the
-  /// strings that LoadData gets; the key column's value in the selected row is RowKeySelected.
+  /// strings that LoadData gets and are shown by their column's type; the key column's value in
+  /// the selected row is RowKeySelected.
   /// </summary>
   public class MeldatoGridCtrl : UserControl
   {
@@ -41,6 +46,7 @@ namespace Meldato.Grid
       this.m_grid.TabIndex = 0;
       this.m_grid.SelectionChanged += new System.EventHandler(this.m_grid_SelectionChanged);
       this.m_grid.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.m_grid_CellMouseDown);
+      this.m_grid.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.m_grid_CellFormatting);
       // 
       // MeldatoGridCtrl
       // 
@@ -106,7 +112,9 @@ namespace Meldato.Grid
       m_grid.ReadOnly = breadonly;
       foreach (MeldatoGridColumn c in columns)
       {
-        DataGridViewTextBoxColumn gc = new DataGridViewTextBoxColumn();
+        DataGridViewColumn gc = new DataGridViewTextBoxColumn();
+        if (c.Type == MeldatoGridColumn.MeldatoGridColumnType.egcBool)
+          gc = new DataGridViewCheckBoxColumn() { CellTemplate = new MeldatoGridCheckBoxCell() };
         gc.Name = c.Name;
         gc.HeaderText = c.Header;
         gc.Width = c.Width;
@@ -175,10 +183,59 @@ namespace Meldato.Grid
       }
     }
 
+    /// <summary>
+    /// Text that reads, in the current culture, as the column's value type is shown in the
+    /// column's format, and other text or an empty cell as it is.
+    /// </summary>
+    private void m_grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+    {
+      MeldatoGridColumn c = m_columns[e.ColumnIndex];
+      string s = e.Value as string;
+      if (string.IsNullOrEmpty(s) || c.Format == "")
+        return;
+      try
+      {
+        IFormattable v = (IFormattable)Convert.ChangeType(s, c.ValueType, CultureInfo.CurrentCulture);
+        e.Value = v.ToString(c.Format, CultureInfo.CurrentCulture);
+        e.FormattingApplied = true;
+      }
+      catch (FormatException)
+      {
+      }
+      catch (OverflowException)
+      {
+      }
+    }
+
     private void m_grid_SelectionChanged(object sender, EventArgs e)
     {
       if (RowSelectionChanged != null)
         RowSelectionChanged(this, e);
+    }
+  }
+
+  /// <summary>
+  /// The check box of a Boolean column, ticked for the cell's string "true". Mono ticks a check
+  /// box only for a Boolean value, so the box is drawn here from the formatted value.
+  /// </summary>
+  class MeldatoGridCheckBoxCell : DataGridViewCheckBoxCell
+  {
+    protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle,
+      TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+    {
+      return "true".Equals(value);
+    }
+
+    protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
+      DataGridViewElementStates elementState, object value, object formattedValue, string errorText,
+      DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+    {
+      base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle,
+        advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
+      Size box = CheckBoxRenderer.GetGlyphSize(graphics, CheckBoxState.UncheckedNormal);
+      CheckBoxRenderer.DrawCheckBox(graphics, new Point(cellBounds.X + (cellBounds.Width - box.Width) / 2,
+        cellBounds.Y + (cellBounds.Height - box.Height) / 2),
+        true.Equals(formattedValue) ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal);
     }
   }
 }
