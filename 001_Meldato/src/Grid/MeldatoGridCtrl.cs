@@ -191,20 +191,20 @@ namespace Meldato.Grid
     {
       MeldatoGridColumn c = m_columns[e.ColumnIndex];
       string s = e.Value as string;
-      if (string.IsNullOrEmpty(s) || c.Format == "")
+      DateTime d;
+      double n;
+      int i;
+      IFormattable v = null;
+      if (c.ValueType == typeof(DateTime) && DateTime.TryParse(s, out d))
+        v = d;
+      else if (c.ValueType == typeof(double) && double.TryParse(s, out n))
+        v = n;
+      else if (c.ValueType == typeof(int) && int.TryParse(s, out i))
+        v = i;
+      if (v == null)
         return;
-      try
-      {
-        IFormattable v = (IFormattable)Convert.ChangeType(s, c.ValueType, CultureInfo.CurrentCulture);
-        e.Value = v.ToString(c.Format, CultureInfo.CurrentCulture);
-        e.FormattingApplied = true;
-      }
-      catch (FormatException)
-      {
-      }
-      catch (OverflowException)
-      {
-      }
+      e.Value = v.ToString(c.Format, CultureInfo.CurrentCulture);
+      e.FormattingApplied = true;
     }
 
     private void m_grid_SelectionChanged(object sender, EventArgs e)
