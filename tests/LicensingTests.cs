@@ -80,12 +80,7 @@ namespace AlneNor.Tests
             t.Interval = 100;
             t.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        shown++;
-                        f.Close();
-                    }
+                shown += PagesTests.CloseMessageBoxes().Count;
             };
             t.Start();
             try

@@ -73,13 +73,10 @@ namespace AlneNor.Tests
             t.Interval = 50;
             t.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.GetType().Name == "MessageBoxForm" && f.Visible)
-                    {
-                        shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                        f.Close();
-                        return;
-                    }
+                List<string> boxes = CloseMessageBoxes();
+                shown.AddRange(boxes);
+                if (boxes.Count > 0)
+                    return;
                 RowEditFormBase dlg = Application.OpenForms.OfType<RowEditFormBase>().FirstOrDefault(f => f.Visible);
                 if (busy || dlg == null || step == steps.Length)
                     return;
@@ -94,6 +91,21 @@ namespace AlneNor.Tests
             t.Stop();
             t.Dispose();
             return shown;
+        }
+
+        /// <summary>
+        /// Closes the message boxes that are showing and returns their texts.
+        /// </summary>
+        internal static List<string> CloseMessageBoxes()
+        {
+            List<string> texts = new List<string>();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                {
+                    texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.Close();
+                }
+            return texts;
         }
 
         /// <summary>
