@@ -229,7 +229,8 @@ namespace Meldato.Grid
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      // Built from fields that Equals compares, so equal columns get equal hash codes.
+      return (m_scolumnname == null ? 0 : m_scolumnname.GetHashCode()) ^ m_icolumnwidth;
     }
   }
 }
