@@ -261,9 +261,9 @@ namespace Meldato
 
         private void gcmLicAdd_Click(object sender, EventArgs e)
         {
-            LicenseAddForm licaf = new LicenseAddForm(m_softtype);
-            if (licaf.ShowDialog() == DialogResult.OK)
-                RefreshLicensesGrid();
+            using (LicenseAddForm licaf = new LicenseAddForm(m_softtype))
+                if (licaf.ShowDialog() == DialogResult.OK)
+                    RefreshLicensesGrid();
         }
 
         private void gcmLicLoad_Click(object sender, EventArgs e)
