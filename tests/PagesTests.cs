@@ -357,6 +357,28 @@ namespace AlneNor.Tests
             Assert.Equal(new[] { "2", "3", "4" }, owners.Data.Select(r => r["RUS_ZASN"].AsString));
         }
 
+        [Fact]
+        public void ANumberInAComboWithAHelperIsSavedFromTheHelpersKey()
+        {
+            CDataTable t = Page("Page_VLA_CSHIP").Data;
+            t[t.AddRow()]["VLA_CP"].AsDouble = 12.5;
+            using (OsoblFormBase f = new OsoblFormBase())
+            {
+                ComboBox cb = new ComboBox();
+                cb.Name = "VLA_CP";
+                f.Controls.Add(cb);
+                ComboBoxHelpers h = new ComboBoxHelpers();
+                h.Add("VLA_CP", new ComboBoxHelper(cb));
+                h["VLA_CP"].LoadData(new Dictionary<string, string> { { t[0]["VLA_CP"].AsString, "Дванадцять з половиною" } });
+                f.Data = t;
+                f.LoadData(0, h);
+
+                f.SaveData(0);
+
+                Assert.Equal(12.5, t[0]["VLA_CP"].AsDouble);
+            }
+        }
+
         [Theory]
         [InlineData("12", 2, 0, ',', false)]
         [InlineData("12", 0, 0, '7', false)]

@@ -258,7 +258,7 @@ namespace AlneNor.Tests
         [InlineData("0.00012345", 0.00012345)]
         [InlineData("-3", -3.0)]
         [InlineData("", double.MinValue)]
-        public void NumbersFromXmlReadUnderTheUkrainianCulture(string xml, double expected)
+        public void NumbersFromXmlReadTheSameUnderTheUkrainianAndADotCulture(string xml, double expected)
         {
             CDataValue v = NewReport()["ORG_CSHIP"].GetTemplateRow()["VLA_CP"];
             v.AsDouble = 7;
@@ -267,6 +267,11 @@ namespace AlneNor.Tests
 
             Assert.Equal(expected, v.AsDouble);
             Assert.Equal(xml, v.GetXMLString());
+
+            // A machine whose culture takes the dot as its decimal separator reads the same file.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            v.SetFromXMLString(xml);
+            Assert.Equal(expected, v.AsDouble);
         }
 
         [Fact]
@@ -303,6 +308,11 @@ namespace AlneNor.Tests
             Assert.Equal(new[] { "А", "В" }, one.Select(d => d["FND_NAME"]));
             Assert.Equal(new[] { "0", "2" }, one.Select(d => d["row"]));
             Assert.Equal(3, nofilter.Count);
+
+            // The owner table shows a short Q006_1 whole and cuts a long one to 50 characters.
+            Os_DataTable os = new Os_DataTable();
+            Assert.Equal("Опис", os.GetTableViewCellData(new CDataValue("Q006_1", "Опис", true, false, 0, "")));
+            Assert.Equal(new string('а', 50) + "...", os.GetTableViewCellData(new CDataValue("Q006_1", new string('а', 51), true, false, 0, "")));
         }
 
         [Theory]

@@ -115,8 +115,9 @@ namespace AlneNor
             // Gives every hosted form the client size of the first page. All pages share one size.
             ResizeTabForms(0);
 
-            EDRPOU_SelectedIndexChanged(sender, e);
+            // Lowered first, so the handler stores the selected code and loads its data.
             m_bloading = false;
+            EDRPOU_SelectedIndexChanged(sender, e);
         }
 
         private void LoadData()
@@ -255,7 +256,7 @@ namespace AlneNor
         {
             if (!ValidateData()) return false;
 
-            if (m_sreportpath == "" || !System.IO.Directory.Exists(m_sreportpath))
+            if (m_sreportpath == "" || !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(m_sreportpath)))
             {
                 string s = SelectFile(m_sreportpath);
                 if (s == "") return false;

@@ -229,10 +229,10 @@ namespace AlneNor
             switch (m_type)
             {
                 case dvType.dvtString: m_svalue = s; break;
-                // Commas replace dots before parsing with the current culture, so "12.5" reads as
-                // 12.5 only under a culture whose decimal separator is a comma; an empty string
-                // clears the value to the double.MinValue "empty" marker.
-                case dvType.dvtNumber: if (s != "") m_dvalue = double.Parse(s.Replace(".", ",")); else m_dvalue = double.MinValue; break;
+                // Dots replace commas before parsing with the invariant culture, so "12.5" and
+                // "12,5" read as 12.5 under any culture; an empty string clears the value to the
+                // double.MinValue "empty" marker.
+                case dvType.dvtNumber: if (s != "") m_dvalue = double.Parse(s.Replace(",", "."), CultureInfo.InvariantCulture); else m_dvalue = double.MinValue; break;
                 case dvType.dvtBool: m_bvalue = (s == "1"); break;
                 // An empty string leaves the previous date in place rather than clearing it,
                 // unlike the number branch.

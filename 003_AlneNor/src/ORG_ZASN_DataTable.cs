@@ -72,8 +72,8 @@ namespace AlneNor
                 rows += FillTemplate(AlneNorRes.print_org_zasn_row, dict);
             }
 
-            // The dictionary still holds the last row's keys here; GetPrintData and the ROWS and
-            // TITLE adds must not repeat them.
+            // The dictionary still holds the last row's keys here; GetPrintData clears it before
+            // the ROWS and TITLE adds.
             GetPrintData(ref dict);
             dict.Add("ROWS", rows);
 

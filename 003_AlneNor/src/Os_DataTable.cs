@@ -39,11 +39,13 @@ namespace AlneNor
 			{
 				if (dv.AsString.Length > 50)
 					return dv.AsString.Substring(0, 50) + "...";
+				return dv.AsString;
 			}
 			if (dv.Name == "Q006_2")
 			{
 				if (dv.AsString.Length > 50)
 					return dv.AsString.Substring(0, 50) + "...";
+				return dv.AsString;
 			}
 			return "";
 		}

@@ -218,8 +218,10 @@ namespace AlneNor
                     }
                     else if (p.Value.ValueType == CDataValue.dvType.dvtNumber)
                     {
-                        // Empty text is stored as double.MinValue, used here as the empty number.
-                        p.Value.AsDouble = (c.Text == "" ? double.MinValue : Misc.ToDoubleSafe(c.Text));
+                        // A combo with a helper gives the helper's value, as LoadData set it. Empty
+                        // text is stored as double.MinValue, used here as the empty number.
+                        string s = (c.GetType() == typeof(ComboBox) && m_cb_helpers != null && m_cb_helpers.ContainsKey(p.Value.Name)) ? m_cb_helpers[p.Value.Name].Value : c.Text;
+                        p.Value.AsDouble = (s == "" ? double.MinValue : Misc.ToDoubleSafe(s));
                     }
                     else if (c.GetType() == typeof(ComboBox) && m_cb_helpers != null && m_cb_helpers.ContainsKey(p.Value.Name))
                     {
