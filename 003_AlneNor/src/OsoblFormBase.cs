@@ -205,6 +205,8 @@ namespace AlneNor
                 if (cs != null && cs.Length > 0)
                 {
                     Control c = cs[0];
+                    // A combo with a helper gives the helper's value, as LoadData set it.
+                    bool bhelped = c.GetType() == typeof(ComboBox) && m_cb_helpers != null && m_cb_helpers.ContainsKey(p.Value.Name);
                     if (c.GetType() == typeof(CheckBox) && p.Value.ValueType == CDataValue.dvType.dvtBool)
                         p.Value.AsBool = (c as CheckBox).Checked;
                     else if (c.GetType() == typeof(DateTimePicker) && p.Value.ValueType == CDataValue.dvType.dvtDateTime)
@@ -218,12 +220,11 @@ namespace AlneNor
                     }
                     else if (p.Value.ValueType == CDataValue.dvType.dvtNumber)
                     {
-                        // A combo with a helper gives the helper's value, as LoadData set it. Empty
-                        // text is stored as double.MinValue, used here as the empty number.
-                        string s = (c.GetType() == typeof(ComboBox) && m_cb_helpers != null && m_cb_helpers.ContainsKey(p.Value.Name)) ? m_cb_helpers[p.Value.Name].Value : c.Text;
+                        // Empty text is stored as double.MinValue, used here as the empty number.
+                        string s = bhelped ? m_cb_helpers[p.Value.Name].Value : c.Text;
                         p.Value.AsDouble = (s == "" ? double.MinValue : Misc.ToDoubleSafe(s));
                     }
-                    else if (c.GetType() == typeof(ComboBox) && m_cb_helpers != null && m_cb_helpers.ContainsKey(p.Value.Name))
+                    else if (bhelped)
                     {
                         p.Value.AsString = m_cb_helpers[p.Value.Name].Value;
                     }
