@@ -295,7 +295,7 @@ namespace AlneNor
 
     class ORG_ZASN_UR_Table_Style : Table_2_Form_Style
     {
-        public override Meldato.Grid.MeldatoGridColumn[] GetColumnsDesription()
+        public override Meldato.Grid.MeldatoGridColumn[] GetColumnsDescription()
         {
             Meldato.Grid.MeldatoGridColumn[] cols = { new Meldato.Grid.MeldatoGridColumn("FND_NAME", 400),
                                                 new Meldato.Grid.MeldatoGridColumn("FND_ADDR", 300),

@@ -7,7 +7,7 @@ namespace AlneNor
     /// </summary>
     class CORP_CP_Table_Style : Table_2_Form_Style
     {
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
             // Column order sets the grid layout, and the ID column comes last.
             MeldatoGridColumn[] ret = new MeldatoGridColumn[] { 
@@ -23,7 +23,7 @@ namespace AlneNor
 
             // Index 5 is the VLA_CP column, the only long-integer column, so reordering the array
             // above moves this precision onto the wrong column.
-            ret[5].NumericPrecision= (short)10;
+            ret[5].NumericPrecision= 10;
             return ret;
         }
     }

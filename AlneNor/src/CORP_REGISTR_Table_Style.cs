@@ -10,9 +10,9 @@ namespace AlneNor
     {
        
 
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
-            MeldatoGridColumn[] ColumnsDesrabove = new MeldatoGridColumn[7]
+            MeldatoGridColumn[] columns = new MeldatoGridColumn[7]
             {
                 new MeldatoGridColumn("RUS_NAME", 300),
                 new MeldatoGridColumn("RUS_CITY", 200),
@@ -24,9 +24,9 @@ namespace AlneNor
             };
             // Indexes 4 and 5 are the ST_CAP and VLA_CAP numeric columns; reordering the array
             // must move these indexes too.
-            ColumnsDesrabove[4].NumericPrecision = 10;
-            ColumnsDesrabove[5].NumericPrecision = 10;
-            return ColumnsDesrabove;
+            columns[4].NumericPrecision = 10;
+            columns[5].NumericPrecision = 10;
+            return columns;
         }
 
 

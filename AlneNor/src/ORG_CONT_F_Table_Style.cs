@@ -4,7 +4,7 @@ namespace AlneNor
 {
     class ORG_CONT_F_Table_Style : Table_2_Form_Style
     {
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
 			var result = new[] {
 				

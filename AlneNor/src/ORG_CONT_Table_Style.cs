@@ -10,11 +10,11 @@ namespace AlneNor
     {
 
 
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
             // Widths are in grid units; the identifier column stays last, matching the other
             // style.
-            MeldatoGridColumn[] ColumnsDesrabove = new MeldatoGridColumn[7]
+            MeldatoGridColumn[] columns = new MeldatoGridColumn[7]
             {
                 new MeldatoGridColumn("RUS_NAME", 300),
                 new MeldatoGridColumn("RUS_CITY", 200),
@@ -24,7 +24,7 @@ namespace AlneNor
                 new MeldatoGridColumn("OPYS", 200),
                 GetIDColumn()
             };
-            return ColumnsDesrabove;
+            return columns;
         }
 
 

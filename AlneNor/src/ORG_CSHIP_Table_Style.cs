@@ -7,9 +7,9 @@ namespace AlneNor
         /// <summary>
         /// GetIDColumn stays last in the array.
         /// </summary>
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
-            MeldatoGridColumn[] colums = {
+            MeldatoGridColumn[] columns = {
                                         new MeldatoGridColumn("RUS_NAME", 300),
                                         new MeldatoGridColumn("RUS_CITY", 200),
                                         new MeldatoGridColumn("RUS_NUM", 200),
@@ -20,8 +20,8 @@ namespace AlneNor
                                     };
             // Index 4 is the numeric VLA_CP column, so reordering the array moves this precision
             // to another column.
-            colums[4].NumericPrecision = 10;
-            return colums;
+            columns[4].NumericPrecision = 10;
+            return columns;
         }
     }
 }

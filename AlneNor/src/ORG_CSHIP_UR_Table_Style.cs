@@ -4,7 +4,7 @@ namespace AlneNor
 {
     class ORG_CSHIP_UR_Table_Style : Table_2_Form_Style
     {
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
             var result = new[]{
 				new MeldatoGridColumn ("FND_NAME", 400),

@@ -7,9 +7,9 @@ namespace AlneNor
         /// <summary>
         /// Branch table columns in display order, with pixel widths; GetIDColumn stays last.
         /// </summary>
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
-            MeldatoGridColumn[] colums = {
+            MeldatoGridColumn[] columns = {
                                         new MeldatoGridColumn("FIL_P", 300),
                                         new MeldatoGridColumn("FIL_K", 200),
                                         new MeldatoGridColumn("FIL_CITY", 300),
@@ -17,7 +17,7 @@ namespace AlneNor
                                         new MeldatoGridColumn("FIL_URL", 300),
                                         GetIDColumn()
                                     };
-            return colums;
+            return columns;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace AlneNor
         {
             m_editform = editform;
             InitializeComponent();
-            m_grid.Initialize(style.GetColumnsDesription(), true);
+            m_grid.Initialize(style.GetColumnsDescription(), true);
             m_grid.Grid.CellDoubleClick += new DataGridViewCellEventHandler(this.m_grid_CellDoubleClick);
         }
 

@@ -8,7 +8,7 @@ namespace AlneNor
     /// </summary>
     class Table_2_Form_Style
     {
-        public virtual MeldatoGridColumn[] GetColumnsDesription()
+        public virtual MeldatoGridColumn[] GetColumnsDescription()
         {
             return new MeldatoGridColumn[] { GetIDColumn() };
         }

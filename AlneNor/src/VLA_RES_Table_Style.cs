@@ -4,7 +4,7 @@ namespace AlneNor
 {
     class VLA_RES_Table_Style : Table_2_Form_Style
     {
-        public override MeldatoGridColumn[] GetColumnsDesription()
+        public override MeldatoGridColumn[] GetColumnsDescription()
         {
 			var result = new[]{
 				new MeldatoGridColumn ("RUS_NAME", 300),
