@@ -27,7 +27,7 @@ namespace AlneNor
 				string value = this.TranslateValue(dv);
 				// Of the translated fields, only K021 is shortened. Text over 50 characters
 				// becomes its first 50 characters plus "...", 53 in all.
-				if (Convert.ToString(value) != null && dv.Name == "K021")
+				if (value != null && dv.Name == "K021")
 				{
 					if (value.Length > 50)
 						return value.Substring(0, 50) + "...";
@@ -79,10 +79,10 @@ namespace AlneNor
 			dict.Add("K040", TranslateValue(dr["K040"]));
 
 			dict.Add("Q001_1", dr["Q001_1"].AsString);
-			Dictionary<string, string> kkk = GetTranslatorTable("K151c");
+			Dictionary<string, string> trans = GetTranslatorTable("K151c");
 			// K151 is printed through the separate "K151c" table. A missing table or an unknown
 			// code puts null into the dictionary.
-			dict.Add("K151", kkk != null && kkk.ContainsKey(dr["K151"].AsString) ? kkk[dr["K151"].AsString] : null);
+			dict.Add("K151", trans != null && trans.ContainsKey(dr["K151"].AsString) ? trans[dr["K151"].AsString] : null);
 			
 			
 			dict.Add("Q002_1", dr["Q002_1"].AsString);
@@ -105,7 +105,7 @@ namespace AlneNor
 			dict.Add("T090_2", dr["T090_2"].ToString("#,##0.##########"));
 			// This gives 1234.5 + 10, which the "#,##0.##########" format prints as "1,244.5". It
 			// shows up to ten decimals, and the separators follow the current culture.
-			double sum = (double)dr["T090_1"]
+			double sum = dr["T090_1"].AsDouble
 						+ dr["T090_2"].AsDouble;
 				dict.Add("T090_SUM", sum.ToString("#,##0.##########"));
 
@@ -326,10 +326,6 @@ namespace AlneNor
 					data["Q002_4"].SetFromXMLString(ReadNodeValue(nd, "Q002_4"));
 					data["Q002_5"].SetFromXMLString(ReadNodeValue(nd, "Q002_5"));
 					data["Q002_6"].SetFromXMLString(ReadNodeValue(nd, "Q002_6"));
-					// Runs after the OS1 part has been read: a DATA element is merged into the
-					// existing row with the same K020, so its OS1 fields are kept. Reading OS1
-					// after OS2 would give two rows per K020, because the OS1 branch always adds a
-					// new row without looking one up.
 					data["Q002_7"].SetFromXMLString(ReadNodeValue(nd, "Q002_7"));
 					data["Q002_8"].SetFromXMLString(ReadNodeValue(nd, "Q002_8"));
 					data["Q006_1"].SetFromXMLString(ReadNodeValue(nd, "Q006_1"));
@@ -342,6 +338,10 @@ namespace AlneNor
 			}
 			else if (prefix == "OS2")
 			{
+				// Runs after the OS1 part has been read: a DATA element is merged into the
+				// existing row with the same K020, so its OS1 fields are kept. Reading OS1
+				// after OS2 would give two rows per K020, because the OS1 branch always adds a
+				// new row without looking one up.
 				CDataRow data;
 				foreach (XmlNode nd in nodes)
 				{
@@ -380,12 +380,11 @@ namespace AlneNor
 			return true;
 		}
 
-		#region 0
+		#region Print of supplements 2 and 3
 
 		public void GeneratePrintDod2(FileStream ms, Dictionary<string, string> dict_c)
 		{
 			StreamWriter sw = new StreamWriter(ms, System.Text.Encoding.GetEncoding(1251));
-			Dictionary<string, string> dict_os = new Dictionary<string, string>();
 			string print_osDod2 = "";
 
 			sw.Write(print_osDod2);
@@ -395,7 +394,6 @@ namespace AlneNor
 		public void GeneratePrintDod3(FileStream ms, Dictionary<string, string> dict_c)
 		{
 			StreamWriter sw = new StreamWriter(ms, System.Text.Encoding.GetEncoding(1251));
-			Dictionary<string, string> dict_os = new Dictionary<string, string>();
 			string print_osDod3 = "";
 
 			sw.Write(print_osDod3);
