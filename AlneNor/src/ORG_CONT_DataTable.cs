@@ -22,7 +22,7 @@ namespace AlneNor
                 if (dv.AsString.Length > 50)
                     return dv.AsString.Substring(0, 50) + "...";
             }
-            if (dv.Name == "OPYS_CONT")
+            if (dv.Name == "OPYS_KONT")
             {
                 if (dv.AsString.Length > 50)
                     return dv.AsString.Substring(0, 50) + "...";
@@ -40,7 +40,6 @@ namespace AlneNor
             dict.Add("RUS_CITY", dr["RUS_CITY"].AsString);
             dict.Add("RUS_NUM", dr["RUS_NUM"].AsString);
             dict.Add("RUS_LEI", dr["RUS_LEI"].AsString);
-            // A field named OPYS_KONT is printed, while the grid override checks OPYS_CONT.
             dict.Add("OPYS_KONT", dr["OPYS_KONT"].ToString("#,##0.00"));
             dict.Add("OPYS", Misc.RtfReplaceEnterToPar(dr["OPYS"].AsString));
         }

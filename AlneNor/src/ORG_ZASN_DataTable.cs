@@ -54,7 +54,7 @@ namespace AlneNor
             dict.Add("RUS_DIYA", Misc.RtfReplaceEnterToPar(dr["RUS_DIYA"].AsString));
         }
 
-        public string GeneratePrint(CDataTable cshipur)
+        public string GeneratePrint(CDataTable zasnur)
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
             String rows = "";
@@ -68,7 +68,7 @@ namespace AlneNor
                 // Each founder's nested rows are built by the second table using this row's
                 // RUS_ZASN number, so the argument must be an ORG_ZASN_UR_DataTable or the cast
                 // throws.
-                dict.Add("ROWS", ((ORG_ZASN_UR_DataTable)cshipur).GeneratePrint(dr["RUS_ZASN"].AsString));
+                dict.Add("ROWS", ((ORG_ZASN_UR_DataTable)zasnur).GeneratePrint(dr["RUS_ZASN"].AsString));
                 rows += FillTemplate(AlneNorRes.print_org_zasn_row, dict);
             }
 
