@@ -35,10 +35,8 @@ namespace AlneNor
             // tables exist.
             m_bloading = true;
 
-            ComboBoxHelpers b = new ComboBoxHelpers();
             m_cb_edrpou = new ComboBoxHelper(EDRPOU);
             LoadEdrpouList();
-            b.Add("EDRPOU", m_cb_edrpou);
 
             XmlDocument doc = new XmlDocument();
             // The resource template defines the named tables that each page below takes from
@@ -362,17 +360,13 @@ namespace AlneNor
             ResizeTabForms(1);
         }
 
-        private void Page_VLA_REGISTR_Layout(object sender, LayoutEventArgs e)
+        private void Page_ORG_CSHIP_Layout(object sender, LayoutEventArgs e)
         {
-            // The index follows tab order, not the handler name. The designer wires this handler
-            // to Page_ORG_CSHIP, which is the third tab.
             ResizeTabForms(2);
         }
 
-        private void Page_ORG_CSHIP_Layout(object sender, LayoutEventArgs e)
+        private void Page_VLA_REGISTR_Layout(object sender, LayoutEventArgs e)
         {
-            // The designer wires this handler to Page_VLA_REGISTR, the fourth tab, so index 3
-            // matches that page.
             ResizeTabForms(3);
         }
 
@@ -721,7 +715,7 @@ namespace AlneNor
             this.Page_ORG_CSHIP.Text = "3. Інформація щодо наявності в структурі власності емітента юридичних осіб, місцем реєстрації яких є іноземні держави зони ризику";
             this.Page_ORG_CSHIP.ToolTipText = "3. Інформація щодо наявності в структурі власності емітента юридичних осіб, місцем реєстрації яких є іноземні держави зони ризику";
             this.Page_ORG_CSHIP.UseVisualStyleBackColor = true;
-            this.Page_ORG_CSHIP.Layout += new System.Windows.Forms.LayoutEventHandler(this.Page_VLA_REGISTR_Layout);
+            this.Page_ORG_CSHIP.Layout += new System.Windows.Forms.LayoutEventHandler(this.Page_ORG_CSHIP_Layout);
             // 
             // Page_VLA_REGISTR
             // 
@@ -735,7 +729,7 @@ namespace AlneNor
             this.Page_VLA_REGISTR.Text = "4. Інформація щодо наявності в органах управління емітента фізичних осіб, які мають громадянство іноземної держави зони ризику";
             this.Page_VLA_REGISTR.ToolTipText = "4. Інформація щодо наявності в органах управління емітента фізичних осіб, які мають громадянство іноземної держави зони ризику";
             this.Page_VLA_REGISTR.UseVisualStyleBackColor = true;
-            this.Page_VLA_REGISTR.Layout += new System.Windows.Forms.LayoutEventHandler(this.Page_ORG_CSHIP_Layout);
+            this.Page_VLA_REGISTR.Layout += new System.Windows.Forms.LayoutEventHandler(this.Page_VLA_REGISTR_Layout);
             // 
             // Page_ORG_CONT
             // 
