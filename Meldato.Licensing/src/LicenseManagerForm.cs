@@ -41,7 +41,7 @@ namespace Meldato
             saveLicDialog = new SaveFileDialog();
             openLicDialog = new OpenFileDialog();
             btnAddlic = new Button();
-            button1 = new Button();
+            btnRemovePassword = new Button();
             gridContextMenu.SuspendLayout();
             SuspendLayout();
             // 
@@ -162,18 +162,18 @@ namespace Meldato
             btnAddlic.UseVisualStyleBackColor = true;
             btnAddlic.Click += gcmLicAdd_Click;
             // 
-            // button1
+            // btnRemovePassword
             // 
-            button1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            button1.Enabled = false;
-            button1.Location = new Point(158, 453);
-            button1.Name = "button1";
-            button1.Size = new Size(140, 23);
-            button1.TabIndex = 33;
-            button1.Text = "remove pwd";
-            button1.UseVisualStyleBackColor = true;
-            button1.Visible = false;
-            button1.Click += button1_Click;
+            btnRemovePassword.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnRemovePassword.Enabled = false;
+            btnRemovePassword.Location = new Point(158, 453);
+            btnRemovePassword.Name = "btnRemovePassword";
+            btnRemovePassword.Size = new Size(140, 23);
+            btnRemovePassword.TabIndex = 33;
+            btnRemovePassword.Text = "remove pwd";
+            btnRemovePassword.UseVisualStyleBackColor = true;
+            btnRemovePassword.Visible = false;
+            btnRemovePassword.Click += btnRemovePassword_Click;
             // 
             // LicenseManagerForm
             // 
@@ -182,7 +182,7 @@ namespace Meldato
             AutoScaleMode = AutoScaleMode.Font;
             CancelButton = OKBtn;
             ClientSize = new Size(816, 482);
-            Controls.Add(button1);
+            Controls.Add(btnRemovePassword);
             Controls.Add(btnAddlic);
             Controls.Add(egcLicenses);
             Controls.Add(OKBtn);
@@ -446,7 +446,7 @@ namespace Meldato
             RefreshLicensesGrid();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnRemovePassword_Click(object sender, EventArgs e)
         {
             SQLiteClient objDb = new SQLiteClient(SQLiteClientSettings.DatabasePath, SQLiteClientSettings.Password);
             objDb.SetPassword("");
@@ -472,6 +472,6 @@ namespace Meldato
         private bool m_bloading;
         private bool m_bbaddatabase;
         private Button btnAddlic;
-        private Button button1;
+        private Button btnRemovePassword;
      }
 }
